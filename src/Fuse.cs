@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.Experimental.Rendering.Universal;
+
+/// <summary>
+/// Picking up the fuse hides it at once; the collider and lights are removed once dialogue opens.
+/// </summary>
+public class Fuse : MonoBehaviour
+{
+    public bool Colfuse;
+    public AudioSource fuseSound;
+    // Start is called before the first frame update
+    void Start()
+    {
+        Colfuse = false;
+        fuseSound.Stop();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        HideKey();
+        fuseSound.volume = GameObject.Find("Manager").GetComponent<Scenechange>().volumeData;
+    }
+    private void OnTriggerStay2D(Collider2D col)
+    {
+        // Held G repeats every frame inside the trigger, restarting the sound.
+        if ((col.tag == "Player") && (Input.GetKey(KeyCode.G)))
+        {
+            gameObject.GetComponent<SpriteRenderer>().enabled = false;
+            Colfuse = true;
+            fuseSound.Play();
+        }
+    }
+    public void HideKey()
+    {
+        if (GameObject.Find("ChatBox").GetComponent<Chatmanager>().typing && Colfuse)
+        {
+            gameObject.GetComponent<BoxCollider2D>().enabled = false;
+            // Needs objects named fuzeLight and fuzeLight2.
+            GameObject.Find("fuzeLight").GetComponent<Light2D>().enabled = false;
+            GameObject.Find("fuzeLight2").GetComponent<Light2D>().enabled = false;
+        }
+    }
+}
