@@ -22,8 +22,8 @@ public class CardKey4 : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D col)
     {
-        // GetKey is true on every frame the key is held, so Play restarts the sound each frame.
-        if (col.tag == "Player" && Input.GetKey(KeyCode.G))
+        // GetKey is true on every frame the key is held; the card is taken, and its sound played, once.
+        if (col.tag == "Player" && Input.GetKey(KeyCode.G) && !ColCardKey)
         {
             ColCardKey = true;
             KeySound.Play();

@@ -23,6 +23,7 @@ public class Elevator : MonoBehaviour
     public string[] sentences;
     private int index;
     public float time;
+    Coroutine floorNameNow;
     // Start is called before the first frame update
     void Start()
     {
@@ -78,7 +79,8 @@ public class Elevator : MonoBehaviour
             FName.text = string.Empty;
             index = 0;
             FName.text = sentences[index];
-            StartCoroutine(FloorName());
+            if (floorNameNow != null) StopCoroutine(floorNameNow);
+            floorNameNow = StartCoroutine(FloorName());
         }
     }
 

@@ -14,6 +14,7 @@ public class FloorName : MonoBehaviour
     public string[] sentences;
     private int index;
     public float time;
+    Coroutine floorNameNow;
 
     // Start is called before the first frame update
     void Start()
@@ -34,7 +35,7 @@ public class FloorName : MonoBehaviour
             index = 0;
             // Throws if sentences is empty; only index 0 is used.
             FName.text = sentences[index];
-            StartCoroutine(floorName());
+            floorNameNow = StartCoroutine(floorName());
         }
     }
 
@@ -42,9 +43,9 @@ public class FloorName : MonoBehaviour
     {
         if (collision.CompareTag("Player"))
         {
-            // StopCoroutine is given a new iterator rather than the one started, so the running
-            // caption keeps going.
-            StopCoroutine(floorName());
+            // Stops the caption that the entry started and hides it.
+            StopCoroutine(floorNameNow);
+            FName.gameObject.SetActive(false);
             time = 0f;
         }
     }

@@ -23,8 +23,8 @@ public class Fuse : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D col)
     {
-        // Held G repeats every frame inside the trigger, restarting the sound.
-        if ((col.tag == "Player") && (Input.GetKey(KeyCode.G)))
+        // Held G is read every frame in the trigger; the fuse is taken, and its sound played, once.
+        if ((col.tag == "Player") && (Input.GetKey(KeyCode.G)) && !Colfuse)
         {
             gameObject.GetComponent<SpriteRenderer>().enabled = false;
             Colfuse = true;

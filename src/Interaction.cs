@@ -13,6 +13,7 @@ public class Interaction : MonoBehaviour
     Light2D light;
     public float time;
     public bool CoroutineNow;
+    Coroutine effect;
     // Start is called before the first frame update
     void Start()
     {
@@ -28,9 +29,11 @@ public class Interaction : MonoBehaviour
         {
             InterLight.gameObject.SetActive(true);
             CoroutineNow = true;
-            StartCoroutine(Effect());
+            if (effect != null) StopCoroutine(effect);
+            effect = StartCoroutine(Effect());
         }
-        // Clearing CoroutineNow ends the loop after its current pass, and hides the light.
+        // Clearing CoroutineNow ends the loop after its current pass, and hides the light; a new
+        // entry stops that pass first.
         if (GameObject.Find("Player").GetComponent<Player>().PlayerInteraction == false)
         {
             InterLight.gameObject.SetActive(false);

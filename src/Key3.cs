@@ -24,8 +24,8 @@ public class Key3 : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D col)
     {
-        // Held G fires every frame inside the trigger and restarts the sound.
-        if (col.tag == "Player" && Input.GetKey(KeyCode.G))
+        // Held G is read every frame in the trigger; the key is taken, and its sound played, once.
+        if (col.tag == "Player" && Input.GetKey(KeyCode.G) && !ColKey)
         {
             gameObject.GetComponent<SpriteRenderer>().enabled = false;
             ColKey = true;

@@ -21,6 +21,7 @@ public class Portal : MonoBehaviour
     public string[] sentences;
     private int index;
     public float time;
+    Coroutine floorNameNow;
 
     private void Start()
     {
@@ -58,7 +59,8 @@ public class Portal : MonoBehaviour
             index = 0;
             // Throws if sentences is empty; the teleport coroutines are already running by then.
             FName.text = sentences[index];
-            StartCoroutine(FloorName());
+            if (floorNameNow != null) StopCoroutine(floorNameNow);
+            floorNameNow = StartCoroutine(FloorName());
         }
     }
 

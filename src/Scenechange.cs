@@ -125,9 +125,9 @@ public class Scenechange : MonoBehaviour
     }
     public void OptionActive()
     {
-        // GetKey is true every held frame; the 0.1 s delay before OptionOnNow flips stops open and
-        // close in the same press.
-        if(Input.GetKey(KeyCode.Escape) && MainScene == true && !OptionOnNow && !GameObject.Find("ChatBox").GetComponent<Chatmanager>().typing)
+        // GetKeyDown is true on the press frame only; the 0.1 s delay before OptionOnNow flips stops
+        // open and close in the same press.
+        if(Input.GetKeyDown(KeyCode.Escape) && MainScene == true && !OptionOnNow && !GameObject.Find("ChatBox").GetComponent<Chatmanager>().typing)
         {
             OptionPanel.gameObject.SetActive(true);
             ToggleButton.SetActive(true);
@@ -137,7 +137,7 @@ public class Scenechange : MonoBehaviour
     }
     public void OptionUnAtive()
     {
-        if(Input.GetKey(KeyCode.Escape) && MainScene == true && OptionOnNow == true)
+        if(Input.GetKeyDown(KeyCode.Escape) && MainScene == true && OptionOnNow == true)
         {
             OptionPanel.gameObject.SetActive(false);
             ToggleButton.SetActive(false);
@@ -224,7 +224,9 @@ public class Scenechange : MonoBehaviour
         }
         Panel.gameObject.SetActive(false);
         yield return null;
-        // Flags change after the fade-out, so volumeData is not re-read during the cross-fade.
+        while (!BackGroundSource.mute) yield return null;
+        // Flags change after the fade-out and once the title track is muted, so volumeData is not
+        // re-read during the cross-fade.
         SceneTitle = false;
         MainScene = true;
         SceneChangeOn = false;
@@ -245,6 +247,7 @@ public class Scenechange : MonoBehaviour
         time = 0f;
         yield return new WaitForSeconds(1f);
         OptionPanel.gameObject.SetActive(false);
+        OptionOnNow = false;
         ToggleButton.SetActive(false);
         SoundBar.SetActive(false);
         Button1.SetActive(true);
@@ -262,9 +265,10 @@ public class Scenechange : MonoBehaviour
         }
         Panel.gameObject.SetActive(false);
         yield return null;
+        while (!MainSource.mute) yield return null;
         SceneTitle = true;
         MainScene = false;
-        // Clearing SceneChangeOn2 ends the main fade-out and title fade-in.
+        // Clearing SceneChangeOn2 ends the title fade-in.
         SceneChangeOn2 = false;
 
     }

@@ -80,6 +80,7 @@ namespace UnityEngine
 
         /// <summary>Stops only the run that was started with this same iterator object.</summary>
         public void StopCoroutine(IEnumerator routine) => StandIn.coroutines.RemoveAll(c => c.routine == routine);
+        public void StopCoroutine(Coroutine routine) => StandIn.coroutines.Remove(routine);
     }
 
     public sealed class Coroutine

@@ -79,10 +79,12 @@ public class SceneryTests : Playing
     }
 
     [Fact]
-    public void FloorTriggerShowsItsCaption()
+    public void FloorTriggerShowsItsCaptionUntilThePlayerLeaves()
     {
-        // Leaving at once does not stop the caption: the script stops a new iterator, not the running one.
-        Run("enter FloorTrigger; leave FloorTrigger");
+        Run("enter FloorTrigger; wait 2; leave FloorTrigger");
+        Assert.False(Active("FloorCaption"));
+        // Coming back starts the caption again, with no earlier run left to hide it.
+        Run("enter FloorTrigger");
         Caption("1F", 1.48f);
     }
 

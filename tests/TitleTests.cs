@@ -76,7 +76,10 @@ public class TitleTests : Playing
         Assert.True(Active("OptionPanel") && Active("ToggleButton") && Active("SoundBar"));
         Run("wait 0.2; press Escape");
         Assert.False(Active("OptionPanel") || Active("ToggleButton") || Active("SoundBar"));
-        Run("wait 0.2; enter Guard; press G; press Escape");
+        // Held as long as an ordinary press, Escape opens the panel once.
+        Run("wait 0.2; hold Escape; wait 0.2; release Escape");
+        Assert.True(Active("OptionPanel"));
+        Run("wait 0.2; press Escape; wait 0.2; enter Guard; press G; press Escape");
         Assert.False(Active("OptionPanel"));
     }
 
@@ -93,5 +96,18 @@ public class TitleTests : Playing
         Assert.Single(StandIn.Objects, o => o.name == "PanelCanvas");
         ToMain();
         Assert.Equal("True", Get("Manager", "Scenechange.MainScene"));
+        Run("press Escape");
+        Assert.True(Active("OptionPanel"));
+    }
+
+    [Fact]
+    public void LoudMusicStillFadesOutBothWays()
+    {
+        Run("click Button2; click SoundBar 1; click BackButton; click Button1; wait 4.5");
+        Assert.Equal("True", Get("TitleMusic", "AudioSource.mute"));
+        Assert.Equal("False", Get("MainMusic", "AudioSource.mute"));
+        Run("press Escape; wait 0.2; click SoundBar 1; click BackTitleButton; wait 4.5");
+        Assert.Equal("False", Get("TitleMusic", "AudioSource.mute"));
+        Assert.Equal("True", Get("MainMusic", "AudioSource.mute"));
     }
 }
