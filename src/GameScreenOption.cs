@@ -17,13 +17,13 @@ public class GameScreenOption : MonoBehaviour
     /// <summary>
     /// true gives 1920x1080 fullscreen; false gives 1280x720 windowed.
     /// </summary>
-    public void ChangeScreen(bool _bool)
+    public void ChangeScreen(bool fullScreen)
     {
-        if (_bool == true)
+        if (fullScreen == true)
         {
             Screen.SetResolution(1920, 1080, true);
         }
-        else if (_bool == false)
+        else if (fullScreen == false)
         {
             Screen.SetResolution(1280, 720, false);
         }
