@@ -12,7 +12,7 @@ public class GravityWall : MonoBehaviour
     /// <summary>
     /// One second per fade, because time grows by deltaTime / 1 each frame.
     /// </summary>
-    float F_time =0.25f*4;
+    float F_time = 1f;
     Light2D light;
     // Start is called before the first frame update
     void Start()
