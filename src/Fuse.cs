@@ -18,7 +18,7 @@ public class Fuse : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        HideKey();
+        HideFuse();
         fuseSound.volume = GameObject.Find("Manager").GetComponent<Scenechange>().volumeData;
     }
     private void OnTriggerStay2D(Collider2D col)
@@ -31,7 +31,7 @@ public class Fuse : MonoBehaviour
             fuseSound.Play();
         }
     }
-    public void HideKey()
+    public void HideFuse()
     {
         if (GameObject.Find("ChatBox").GetComponent<Chatmanager>().typing && Colfuse)
         {

@@ -34,7 +34,7 @@ public class Open4LockDoor : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        ElevatorOnNow();
+        DoorOnNow();
         // Follows the music volume kept by the persistent Scenechange on "Manager"; throws if that
         // object is absent.
         unlockSound.volume = GameObject.Find("Manager").GetComponent<Scenechange>().volumeData;
@@ -48,7 +48,7 @@ public class Open4LockDoor : MonoBehaviour
         }
     }
 
-    public void ElevatorOnNow()
+    public void DoorOnNow()
     {
         // An object named "key" with Key3 must exist in the scene, or every frame throws.
         if(GameObject.Find("key").GetComponent<Key3>().HaveKey)
