@@ -22,6 +22,7 @@ public class Open4LockDoor : MonoBehaviour
     private int index;
     public float time;
     public AudioSource unlockSound;
+    Coroutine floorNameNow;
     // Start is called before the first frame update
     void Start()
     {
@@ -77,7 +78,8 @@ public class Open4LockDoor : MonoBehaviour
             FName.text = string.Empty;
             index = 0;
             FName.text = sentences[index];
-            StartCoroutine(FloorName());
+            if (floorNameNow != null) StopCoroutine(floorNameNow);
+            floorNameNow = StartCoroutine(FloorName());
         }
     }
 
